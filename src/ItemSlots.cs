@@ -1,0 +1,519 @@
+using System;
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+// Token: 0x02000076 RID: 118
+public class ItemSlots : MonoBehaviour
+{
+	// Token: 0x060006CD RID: 1741 RVA: 0x00010B84 File Offset: 0x0000ED84
+	private void Start()
+	{
+		this.loadMods();
+	}
+
+	// Token: 0x060006CE RID: 1742 RVA: 0x00010B8C File Offset: 0x0000ED8C
+	public void saveMods()
+	{
+		// Keys here must match those in loadMods and clearMods exactly; renaming the object
+		// orphans the saved data.
+		PlayerPrefs.SetString(base.gameObject.name + "Name", this.itemName);
+		PlayerPrefsX.SetColor(base.gameObject.name + "Color", this.itemColor);
+		PlayerPrefsX.SetStringArray(base.gameObject.name + "Mods", this.arrayOfMods);
+		PlayerPrefs.SetInt(base.gameObject.name + "Sprite", this.armorLevel);
+	}
+
+	// Token: 0x060006CF RID: 1743 RVA: 0x00010C18 File Offset: 0x0000EE18
+	public void loadMods()
+	{
+		this.itemName = PlayerPrefs.GetString(base.gameObject.name + "Name");
+		this.itemColor = PlayerPrefsX.GetColor(base.gameObject.name + "Color");
+		this.arrayOfMods = PlayerPrefsX.GetStringArray(base.gameObject.name + "Mods");
+		this.armorLevel = PlayerPrefs.GetInt(base.gameObject.name + "Sprite");
+		// Keys are prefixed with the GameObject name, so two slots that share a name read and
+		// overwrite the same saved item.
+		if (this.arrayOfMods.Length != 0)
+		{
+			// The saved array is read by fixed position: 0 HP, 1 ATK, 2 MAG, 3 GOLD, 4 EXP, 5 LS,
+			// 6 CR, 7 CRIT. Any non-empty saved array must hold at least eight entries, each
+			// parseable as a double, or these lines throw.
+			this.HPmod = double.Parse(this.arrayOfMods[0]);
+			this.ATKmod = double.Parse(this.arrayOfMods[1]);
+			this.MAGmod = double.Parse(this.arrayOfMods[2]);
+			this.GOLDmod = double.Parse(this.arrayOfMods[3]);
+			this.EXPmod = double.Parse(this.arrayOfMods[4]);
+			this.LSmod = double.Parse(this.arrayOfMods[5]);
+			this.CRmod = double.Parse(this.arrayOfMods[6]);
+			this.CRITmod = double.Parse(this.arrayOfMods[7]);
+		}
+		else
+		{
+			// Nothing saved for this slot: an eight-entry array of nulls stands in, and the mod
+			// fields keep their previous values.
+			this.arrayOfMods = new string[8];
+		}
+		// The sprite and the rarity display both depend on the values just loaded, so they must
+		// run after the reads.
+		this.getSprite();
+		this.getAttributes();
+	}
+
+	// Token: 0x060006D0 RID: 1744 RVA: 0x00010D50 File Offset: 0x0000EF50
+	public void clearMods()
+	{
+		// Every entry becomes "0" rather than null, so getAttributes later parses it and counts it
+		// as no bonus.
+		for (int i = 0; i < this.arrayOfMods.Length; i++)
+		{
+			this.arrayOfMods[i] = "0";
+		}
+		PlayerPrefs.SetString(base.gameObject.name + "Name", string.Empty);
+		PlayerPrefsX.SetColor(base.gameObject.name + "Color", Color.gray);
+		PlayerPrefsX.SetStringArray(base.gameObject.name + "Mods", this.arrayOfMods);
+		PlayerPrefs.SetInt(base.gameObject.name + "Sprite", 0);
+	}
+
+	// Token: 0x060006D1 RID: 1745 RVA: 0x00010DFC File Offset: 0x0000EFFC
+	public void getAttributes()
+	{
+		// The rarity tier is the number of mods above zero; null entries are skipped, but any
+		// other non-numeric string throws in double.Parse.
+		int num = 0;
+		string newValue = string.Empty;
+		for (int i = 0; i < this.arrayOfMods.Length; i++)
+		{
+			if (this.arrayOfMods[i] != null && double.Parse(this.arrayOfMods[i]) > 0.0)
+			{
+				num++;
+			}
+		}
+		// All labels are hidden first so the fill loop below can claim the first hidden label for
+		// each positive mod, in array order.
+		for (int j = 0; j < this.AttributeList.Count; j++)
+		{
+			this.AttributeList[j].enabled = false;
+		}
+		// Only counts 0 to 4 are handled. With five or more positive mods no case matches, so the
+		// rarity prefix and border stay as they were and the colour string remains empty, which
+		// makes the parse below fail.
+		switch (num)
+		{
+		case 0:
+			// Alpha 00 makes the pop-out border fully transparent when the item has no bonuses.
+			newValue = "#FFFFFF00";
+			break;
+		case 1:
+			this.itemRarity = "<color=#7F603BFF>";
+			this.itemRaritySuffix = "(Common)";
+			if (this.IconRarityBorder != null)
+			{
+				// RaritySprites must hold at least four entries, indexed 0 to 3 for Common to
+				// Epic.
+				this.IconRarityBorder.sprite = this.inventoryScript.RaritySprites[0];
+			}
+			newValue = "#7F603BFF";
+			break;
+		case 2:
+			this.itemRarity = "<color=#36FD40FF>";
+			this.itemRaritySuffix = "(Uncommon)";
+			if (this.IconRarityBorder != null)
+			{
+				this.IconRarityBorder.sprite = this.inventoryScript.RaritySprites[1];
+			}
+			newValue = "#36FD40FF";
+			break;
+		case 3:
+			this.itemRarity = "<color=#1F63ECFF>";
+			this.itemRaritySuffix = "(Rare)";
+			if (this.IconRarityBorder != null)
+			{
+				this.IconRarityBorder.sprite = this.inventoryScript.RaritySprites[2];
+			}
+			newValue = "#1F63ECFF";
+			break;
+		case 4:
+			this.itemRarity = "<color=#8827F8FF>";
+			this.itemRaritySuffix = "(Epic)";
+			if (this.IconRarityBorder != null)
+			{
+				this.IconRarityBorder.sprite = this.inventoryScript.RaritySprites[3];
+			}
+			newValue = "#8827F8FF";
+			break;
+		}
+		// With a count of 0 itemRarity is not reset, so the previous colour tag is kept and still
+		// closed by this tag.
+		this.itemNameTMPro.text = this.itemRarity + this.itemName + "</color>";
+		if (this.PopOutBorderImg != null)
+		{
+			Color color = default(Color);
+			if (ColorUtility.TryParseHtmlString(newValue, out color))
+			{
+				this.PopOutBorderImg.color = color;
+			}
+		}
+		if (this.IconRarityBorder != null)
+		{
+			Color color2 = default(Color);
+			if (ColorUtility.TryParseHtmlString(newValue, out color2))
+			{
+			}
+		}
+		// With two positive mods, say HP and CRIT, the HP text goes into label 0 and the CRIT text
+		// into label 1. AttributeList therefore needs at least as many entries as the highest
+		// count reached.
+		for (int k = 0; k < this.arrayOfMods.Length; k++)
+		{
+			if (this.arrayOfMods[k] != null && double.Parse(this.arrayOfMods[k]) > 0.0)
+			{
+				if (k == 0)
+				{
+					for (int l = 0; l < num; l++)
+					{
+						if (!this.AttributeList[l].enabled)
+						{
+							this.AttributeList[l].text = "+ " + LargeNumConverter.setDmg(this.HPmod).ToString() + " Health";
+							this.AttributeList[l].enabled = true;
+							break;
+						}
+					}
+				}
+				if (k == 1)
+				{
+					for (int m = 0; m < num; m++)
+					{
+						if (!this.AttributeList[m].enabled)
+						{
+							this.AttributeList[m].text = "+ " + LargeNumConverter.setDmg(this.ATKmod).ToString() + "% Weapon Dmg";
+							this.AttributeList[m].enabled = true;
+							break;
+						}
+					}
+				}
+				if (k == 2)
+				{
+					for (int n = 0; n < num; n++)
+					{
+						if (!this.AttributeList[n].enabled)
+						{
+							this.AttributeList[n].text = "+ " + LargeNumConverter.setDmg(this.MAGmod).ToString() + "% Spell Dmg";
+							this.AttributeList[n].enabled = true;
+							break;
+						}
+					}
+				}
+				if (k == 3)
+				{
+					for (int num2 = 0; num2 < num; num2++)
+					{
+						if (!this.AttributeList[num2].enabled)
+						{
+							this.AttributeList[num2].text = "+ " + LargeNumConverter.setDmg(this.GOLDmod).ToString() + "% Gold per Kill";
+							this.AttributeList[num2].enabled = true;
+							break;
+						}
+					}
+				}
+				if (k == 4)
+				{
+					for (int num3 = 0; num3 < num; num3++)
+					{
+						if (!this.AttributeList[num3].enabled)
+						{
+							// EXP and CRIT are joined as raw doubles without LargeNumConverter, so
+							// they appear in full default formatting.
+							this.AttributeList[num3].text = "+ " + this.EXPmod + "% EXP per Kill";
+							this.AttributeList[num3].enabled = true;
+							break;
+						}
+					}
+				}
+				if (k == 5)
+				{
+					for (int num4 = 0; num4 < num; num4++)
+					{
+						if (!this.AttributeList[num4].enabled)
+						{
+							this.AttributeList[num4].text = "+ " + LargeNumConverter.setDmg(this.LSmod).ToString() + " HP/sec";
+							this.AttributeList[num4].enabled = true;
+							break;
+						}
+					}
+				}
+				if (k == 6)
+				{
+					for (int num5 = 0; num5 < num; num5++)
+					{
+						if (!this.AttributeList[num5].enabled)
+						{
+							this.AttributeList[num5].text = "+ " + this.CRmod.ToString() + "s Spell Cast Rate";
+							this.AttributeList[num5].enabled = true;
+							break;
+						}
+					}
+				}
+				if (k == 7)
+				{
+					for (int num6 = 0; num6 < num; num6++)
+					{
+						if (!this.AttributeList[num6].enabled)
+						{
+							this.AttributeList[num6].text = "+ " + this.CRITmod + "% Chance to Crit";
+							this.AttributeList[num6].enabled = true;
+							break;
+						}
+					}
+				}
+			}
+		}
+	}
+
+	// Token: 0x060006D2 RID: 1746 RVA: 0x00011470 File Offset: 0x0000F670
+	public void openAttributeViewer()
+	{
+		// The viewer holds its own ItemSlots. The mods are copied into it and written under its
+		// own name key, so its loadMods reads back the same item.
+		ItemSlots componentInChildren = this.attributeViewer.GetComponentInChildren<ItemSlots>();
+		// A null first entry means the slot was never saved, and the viewer is left untouched.
+		if (this.arrayOfMods[0] != null)
+		{
+			// CopyTo needs the child array to be at least as long as this one.
+			this.arrayOfMods.CopyTo(componentInChildren.arrayOfMods, 0);
+			PlayerPrefs.SetString(componentInChildren.gameObject.name + "Name", this.itemName);
+			PlayerPrefsX.SetStringArray(componentInChildren.gameObject.name + "Mods", componentInChildren.arrayOfMods);
+			componentInChildren.loadMods();
+			componentInChildren.getAttributes();
+			int num = 0;
+			for (int i = 0; i < this.arrayOfMods.Length; i++)
+			{
+				if (this.arrayOfMods[i] != null && double.Parse(this.arrayOfMods[i]) > 0.0)
+				{
+					num++;
+				}
+			}
+			if (num > 0)
+			{
+				this.attributeViewer.SetActive(true);
+			}
+			else
+			{
+				this.attributeViewer.SetActive(false);
+			}
+		}
+	}
+
+	// Token: 0x060006D3 RID: 1747 RVA: 0x0001156B File Offset: 0x0000F76B
+	public void closeAttributeViewer()
+	{
+		this.attributeViewer.SetActive(false);
+	}
+
+	// Token: 0x060006D4 RID: 1748 RVA: 0x00011580 File Offset: 0x0000F780
+	public void getSprite()
+	{
+		// Each armour type maps levels to keys in the Inventory sprite dictionary. Levels without
+		// a case, such as 0, or 1 for Helm and Cape, leave the current sprite in place. A missing
+		// key throws KeyNotFoundException.
+		if (this.ArmorEnum == ItemSlots.ArmorType.Helm)
+		{
+			switch (this.armorLevel)
+			{
+			case 2:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["WolfHelmFound"];
+				break;
+			case 3:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["RoyalHelmFound"];
+				break;
+			case 4:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["KnightHelmFound"];
+				break;
+			case 5:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["DragonHelmFound"];
+				break;
+			}
+		}
+		if (this.ArmorEnum == ItemSlots.ArmorType.Chest)
+		{
+			switch (this.armorLevel)
+			{
+			case 1:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["NoviceTorsoFound"];
+				break;
+			case 2:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["WolfTorso"];
+				break;
+			case 3:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["RoyalTorso"];
+				break;
+			case 4:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["KnightTorso"];
+				break;
+			case 5:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["DragonTorso"];
+				break;
+			}
+		}
+		if (this.ArmorEnum == ItemSlots.ArmorType.Arms)
+		{
+			switch (this.armorLevel)
+			{
+			case 1:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["NoviceGauntletsFound"];
+				break;
+			case 2:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["WolfGauntletsFound"];
+				break;
+			case 3:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["RoyalGauntletsFound"];
+				break;
+			case 4:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["KnightGauntletsFound"];
+				break;
+			case 5:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["DragonGauntletsFound"];
+				break;
+			}
+		}
+		if (this.ArmorEnum == ItemSlots.ArmorType.Legs)
+		{
+			switch (this.armorLevel)
+			{
+			case 1:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["NoviceBoots"];
+				break;
+			case 2:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["WolfBoots"];
+				break;
+			case 3:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["RoyalBoots"];
+				break;
+			case 4:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["KnightBoots"];
+				break;
+			case 5:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["DragonBoots"];
+				break;
+			}
+		}
+		if (this.ArmorEnum == ItemSlots.ArmorType.Cape)
+		{
+			switch (this.armorLevel)
+			{
+			case 2:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["WolfCape"];
+				break;
+			case 3:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["RoyalCape"];
+				break;
+			case 4:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["KnightCape"];
+				break;
+			case 5:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["DragonCape"];
+				break;
+			}
+		}
+		if (this.ArmorEnum == ItemSlots.ArmorType.Charm)
+		{
+			switch (this.armorLevel)
+			{
+			case 1:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["BronzeRing"];
+				break;
+			case 2:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["SilverRing"];
+				break;
+			case 3:
+				this.ArmorImage.sprite = this.inventoryScript.dictSprites["GoldRing"];
+				break;
+			}
+		}
+	}
+
+	// Token: 0x04000408 RID: 1032
+	public ItemSlots.ArmorType ArmorEnum;
+
+	// Token: 0x04000409 RID: 1033
+	public List<Sprite> ArmorSprites = new List<Sprite>();
+
+	// Token: 0x0400040A RID: 1034
+	public int armorLevel;
+
+	// Token: 0x0400040B RID: 1035
+	public Inventory inventoryScript;
+
+	// Token: 0x0400040C RID: 1036
+	public string[] arrayOfMods;
+
+	// Token: 0x0400040D RID: 1037
+	public Image ArmorImage;
+
+	// Token: 0x0400040E RID: 1038
+	public Image PopOutBorderImg;
+
+	// Token: 0x0400040F RID: 1039
+	public string itemName;
+
+	// Token: 0x04000410 RID: 1040
+	public TextMeshProUGUI itemNameTMPro;
+
+	// Token: 0x04000411 RID: 1041
+	public List<TextMeshProUGUI> AttributeList = new List<TextMeshProUGUI>();
+
+	// Token: 0x04000412 RID: 1042
+	public Color itemColor = Color.gray;
+
+	// Token: 0x04000413 RID: 1043
+	public Image IconRarityBorder;
+
+	// Token: 0x04000414 RID: 1044
+	public double HPmod;
+
+	// Token: 0x04000415 RID: 1045
+	public double ATKmod;
+
+	// Token: 0x04000416 RID: 1046
+	public double MAGmod;
+
+	// Token: 0x04000417 RID: 1047
+	public double GOLDmod;
+
+	// Token: 0x04000418 RID: 1048
+	public double EXPmod;
+
+	// Token: 0x04000419 RID: 1049
+	public double LSmod;
+
+	// Token: 0x0400041A RID: 1050
+	public double CRmod;
+
+	// Token: 0x0400041B RID: 1051
+	public double CRITmod;
+
+	// Token: 0x0400041C RID: 1052
+	public string itemRarity;
+
+	// Token: 0x0400041D RID: 1053
+	public string itemRaritySuffix;
+
+	// Token: 0x0400041E RID: 1054
+	public GameObject attributeViewer;
+
+	// Token: 0x02000077 RID: 119
+	public enum ArmorType
+	{
+		// Token: 0x04000420 RID: 1056
+		Helm,
+		// Token: 0x04000421 RID: 1057
+		Chest,
+		// Token: 0x04000422 RID: 1058
+		Arms,
+		// Token: 0x04000423 RID: 1059
+		Legs,
+		// Token: 0x04000424 RID: 1060
+		Cape,
+		// Token: 0x04000425 RID: 1061
+		Charm
+	}
+}
