@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ControlPlayer1Character : MonoBehaviour
+{
+	public double playerGold;
+	public double playerAtkDmg;
+}
