@@ -304,8 +304,8 @@ public class EnemyStatsInheriter : MonoBehaviour {
 			{
 				Enemy1Health = (double)data [dungeonArrayBonus [3]] ["HP"];
 				Enemy1Damage = (double)data [dungeonArrayBonus [3]] ["ENMYDMG"];
-				Enemy1Rank = (double)data [dungeonArray [3]] ["RANK"];
-				Enemy1Gold = (double)data [dungeonArray [3]] ["GOLD"];
+				Enemy1Rank = (double)data [dungeonArrayBonus [3]] ["RANK"];
+				Enemy1Gold = (double)data [dungeonArrayBonus [3]] ["GOLD"];
 				enemyArray [1] = (int)(double)data [dungeonArrayBonus [1]] ["BOSSM"];
 				enemyArray [2] = (int)(double)data [dungeonArrayBonus [2]] ["BOSSM"];
 				enemyArray [3] = (int)(double)data [dungeonArrayBonus [3]] ["BOSSM"];

@@ -15,7 +15,7 @@ public class FacebookInit : MonoBehaviour {
 	public GameObject KingCape;
 
 	void Awake(){
-
+		FB.Init (null, OnHideUnity);
 	}
 
 	void Start () {

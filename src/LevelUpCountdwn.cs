@@ -8,8 +8,7 @@ public class LevelUpCountdwn : MonoBehaviour
 	// Token: 0x06000BAC RID: 2988 RVA: 0x0001BBF2 File Offset: 0x00019DF2
 	private void OnEnable()
 	{
-		// Each enable resets the timer and starts a new coroutine. Nothing stops it on disable, so
-		// a re-enable while one is still running gives two ticking at once.
+		// Each enable resets the timer and starts a new coroutine.
 		this.closeTime = 15;
 		base.StartCoroutine("SellCountdown");
 	}
@@ -17,6 +16,7 @@ public class LevelUpCountdwn : MonoBehaviour
 	// Token: 0x06000BAD RID: 2989 RVA: 0x0001BC05 File Offset: 0x00019E05
 	private void OnDisable()
 	{
+		base.StopCoroutine("SellCountdown");
 	}
 
 	// Token: 0x06000BAE RID: 2990 RVA: 0x0001BC07 File Offset: 0x00019E07

@@ -41,9 +41,6 @@ public class WeaponUpgrades : MonoBehaviour
             SwordBkgSprite.sprite = masterWpnList.getSwordBkg(itemNumber);
             bkgLv = masterWpnList.getSwordBkgNum(itemNumber);
             SwordSprite.sprite = masterWpnList.getSwordIcon(itemNumber);
-            // Runs before the discount is applied, so affordability is judged against the
-            // undiscounted price.
-            checkButtonSprite();
             // Five is the level cap; at LV 5 the price is blanked and the button shows the null
             // sprite.
             if (_itemLV < 5)
@@ -62,6 +59,8 @@ public class WeaponUpgrades : MonoBehaviour
                     _newItemCost *= 1.0f - Camera.main.GetComponent<MainMenu>().BarginBinReductionPrestige;
                     itemCost.text = LargeNumConverter.setDmg(_newItemCost);
                 }
+                // Affordability is judged against the discounted price.
+                checkButtonSprite();
                 // Each level adds a fifth of base damage, so LV 5 shows double: 50 + 5*10 = 100.
                 itemDMG.text = LargeNumConverter.setDmg(_itemDMG + (_itemLV * (_itemDMG / 5))) + " DMG";
             }
