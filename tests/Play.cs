@@ -24,6 +24,8 @@ static class Play
 		{
 			Console.SetOut (console);
 		}
-		return output.ToString () + "\nsaved:\n" + File.ReadAllText (file);
+		string saved = File.ReadAllText (file);
+		File.Delete (file);
+		return output.ToString () + "\nsaved:\n" + saved;
 	}
 }

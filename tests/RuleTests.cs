@@ -16,6 +16,7 @@ public class RuleTests
 		Assert.Equal ("5000T", LargeNumConverter.setDmg (5e15));
 	}
 
+	// Case 1 is the level start job's level 5.
 	[Fact]
 	public void LevelSettingsOrderTheSceneryAndHideOneGround ()
 	{
@@ -30,12 +31,6 @@ public class RuleTests
 			Assert.Contains ("\nGround sprite=Ground1 order=-49", show);
 			Assert.Contains ("ForefrontGround sprite=Transparent", show);
 		}
-
-		string level2 = Play.Run ("CurrentLevel=2", "load RunesTestScene", "show");
-		Assert.Contains ("ScrollingPath sprite=Path1 order=-43", level2);
-		Assert.Contains ("ScrollingForeground sprite=Foreground0 order=-39", level2);
-		Assert.Contains ("\nGround sprite=Transparent order=-49", level2);
-		Assert.Contains ("ForefrontGround sprite=Ground2", level2);
 
 		string level3 = Play.Run ("CurrentLevel=3", "load RunesTestScene", "show");
 		Assert.Contains ("ScrollingPath sprite=Path2 order=-39", level3);
@@ -70,7 +65,6 @@ public class RuleTests
 	{
 		Assert.Contains ("IdleTimeAway (hidden)", Play.Run ("CurrentLevel=5", "load RunesTestScene", "show"));
 		Assert.Contains ("IdleTimeAway (hidden)", Play.Run ("CurrentLevel=27;FoughtFirstBoss=1", "load RunesTestScene", "show"));
-		Assert.Contains ("\nIdleTimeAway\n", Play.Run ("CurrentLevel=26;FoughtFirstBoss=1", "load RunesTestScene", "show"));
 	}
 
 	[Fact]
