@@ -59,7 +59,6 @@ namespace UnityEngine
 		{
 			foreach (GameObject o in objects.ToArray ())
 				Kill (o);
-			coroutines.Clear ();
 			pendingScene = null;
 			Time.timeScale = 1;
 		}
@@ -75,9 +74,10 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour b in behaviours.Where (b => b.started && b.live))
 				Send (b, "Update");
-			foreach (CircleCollider2D trigger in Live<CircleCollider2D> ().Where (c => c.isTrigger))
+			List<Collider2D> colliders = Live<Collider2D> ();
+			foreach (CircleCollider2D trigger in colliders.OfType<CircleCollider2D> ().Where (c => c.isTrigger))
 			{
-				foreach (Collider2D other in Live<Collider2D> ().Where (c => c.gameObject != trigger.gameObject && !trigger.touching.Contains (c)))
+				foreach (Collider2D other in colliders.Where (c => c.gameObject != trigger.gameObject && !trigger.touching.Contains (c)))
 				{
 					float reach = trigger.radius + (other is CircleCollider2D circle ? circle.radius : 0);
 					if ((other.transform.position - trigger.transform.position).magnitude > reach)
