@@ -274,7 +274,7 @@ public class ItemSlots : MonoBehaviour
 	{
 		// The viewer holds its own ItemSlots. The mods are copied into it and written under its
 		// own name key, so its loadMods reads back the same item.
-		ItemSlots componentInChildren = this.attributeViewer.GetComponentInChildren<ItemSlots>();
+		ItemSlots componentInChildren = this.attributeViewer.GetComponentInChildren<ItemSlots>(true);
 		// A null first entry means the slot was never saved, and the viewer is left untouched.
 		if (this.arrayOfMods[0] != null)
 		{

@@ -31,12 +31,13 @@ public class LevelComplete : MonoBehaviour
 		}
 		if (Camera.main.GetComponent<CampaignGameOrganizer>().enemyHealthBar.activeSelf)
 		{
-			Camera.main.GetComponent<CampaignGameOrganizer>().enemyHealthBar.SetActive(true);
+			Camera.main.GetComponent<CampaignGameOrganizer>().enemyHealthBar.SetActive(false);
 		}
-		// The event is sent on both win and failure, with the same "Complete" name either way.
+		// The event is sent on both win and failure, with the same "Complete" name either way; its
+		// flag tells which.
 		string eventName = "Level" + str + "Complete";
 		Dictionary<string, object> dictionary = new Dictionary<string, object>();
-		dictionary.Add("Level" + str + "Complete", true);
+		dictionary.Add("Level" + str + "Complete", base.gameObject.name == "Level Complete");
 		Analytics.CustomEvent(eventName, dictionary);
 		// TutorialObject is dereferenced here without the null check used below, so it must be
 		// assigned whenever the level is won.

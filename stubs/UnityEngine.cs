@@ -97,9 +97,11 @@ namespace UnityEngine
 			return components.OfType<T> ().ToArray ();
 		}
 
-		public T GetComponentInChildren<T> () where T : Component
+		public T GetComponentInChildren<T> (bool includeInactive = false) where T : Component
 		{
-			return GetComponent<T> () ?? transform.children.Select (c => c.gameObject.GetComponentInChildren<T> ()).FirstOrDefault (c => c != null);
+			if (!includeInactive && !activeInHierarchy)
+				return null;
+			return GetComponent<T> () ?? transform.children.Select (c => c.gameObject.GetComponentInChildren<T> (includeInactive)).FirstOrDefault (c => c != null);
 		}
 
 		public static GameObject Find (string name)

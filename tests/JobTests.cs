@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 // One test a job, through the example's own scenes and commands.
@@ -58,7 +57,9 @@ public class JobTests
 		string output = Play.Run ("CurrentLevel=5", "load RunesTestScene", "set Level Complete active true", "set Level Failed active true", "show");
 		Assert.Contains ("Level Complete Text text=\"Level 5\\n Complete!\"", output);
 		Assert.Contains ("Level Failed Text text=\"Level 5\\n Failed...\"", output);
-		Assert.Equal (2, Regex.Matches (output, "analytics: Level5Complete Level5Complete=True").Count);
+		Assert.Contains ("analytics: Level5Complete Level5Complete=True", output);
+		Assert.Contains ("analytics: Level5Complete Level5Complete=False", output);
+		Assert.Contains ("EnemyHealthBar (hidden)", output);
 		Assert.Contains ("\nLevel Complete RateButton\n", output);
 		Assert.Contains ("Level Failed RateButton (hidden)", output);
 		Assert.Contains ("Meteor1 (hidden)", output);
