@@ -4,16 +4,13 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x02000076 RID: 118
 public class ItemSlots : MonoBehaviour
 {
-	// Token: 0x060006CD RID: 1741 RVA: 0x00010B84 File Offset: 0x0000ED84
 	private void Start()
 	{
 		this.loadMods();
 	}
 
-	// Token: 0x060006CE RID: 1742 RVA: 0x00010B8C File Offset: 0x0000ED8C
 	public void saveMods()
 	{
 		// Keys here must match those in loadMods and clearMods exactly; renaming the object
@@ -24,7 +21,6 @@ public class ItemSlots : MonoBehaviour
 		PlayerPrefs.SetInt(base.gameObject.name + "Sprite", this.armorLevel);
 	}
 
-	// Token: 0x060006CF RID: 1743 RVA: 0x00010C18 File Offset: 0x0000EE18
 	public void loadMods()
 	{
 		this.itemName = PlayerPrefs.GetString(base.gameObject.name + "Name");
@@ -59,7 +55,6 @@ public class ItemSlots : MonoBehaviour
 		this.getAttributes();
 	}
 
-	// Token: 0x060006D0 RID: 1744 RVA: 0x00010D50 File Offset: 0x0000EF50
 	public void clearMods()
 	{
 		// Every entry becomes "0" rather than null, so getAttributes later parses it and counts it
@@ -74,7 +69,6 @@ public class ItemSlots : MonoBehaviour
 		PlayerPrefs.SetInt(base.gameObject.name + "Sprite", 0);
 	}
 
-	// Token: 0x060006D1 RID: 1745 RVA: 0x00010DFC File Offset: 0x0000EFFC
 	public void getAttributes()
 	{
 		// The rarity tier is the number of mods above zero; null entries are skipped, but any
@@ -269,7 +263,6 @@ public class ItemSlots : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060006D2 RID: 1746 RVA: 0x00011470 File Offset: 0x0000F670
 	public void openAttributeViewer()
 	{
 		// The viewer holds its own ItemSlots. The mods are copied into it and written under its
@@ -303,13 +296,11 @@ public class ItemSlots : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060006D3 RID: 1747 RVA: 0x0001156B File Offset: 0x0000F76B
 	public void closeAttributeViewer()
 	{
 		this.attributeViewer.SetActive(false);
 	}
 
-	// Token: 0x060006D4 RID: 1748 RVA: 0x00011580 File Offset: 0x0000F780
 	public void getSprite()
 	{
 		// Each armour type maps levels to keys in the Inventory sprite dictionary. Levels without
@@ -431,89 +422,59 @@ public class ItemSlots : MonoBehaviour
 		}
 	}
 
-	// Token: 0x04000408 RID: 1032
 	public ItemSlots.ArmorType ArmorEnum;
 
-	// Token: 0x04000409 RID: 1033
 	public List<Sprite> ArmorSprites = new List<Sprite>();
 
-	// Token: 0x0400040A RID: 1034
 	public int armorLevel;
 
-	// Token: 0x0400040B RID: 1035
 	public Inventory inventoryScript;
 
-	// Token: 0x0400040C RID: 1036
 	public string[] arrayOfMods;
 
-	// Token: 0x0400040D RID: 1037
 	public Image ArmorImage;
 
-	// Token: 0x0400040E RID: 1038
 	public Image PopOutBorderImg;
 
-	// Token: 0x0400040F RID: 1039
 	public string itemName;
 
-	// Token: 0x04000410 RID: 1040
 	public TextMeshProUGUI itemNameTMPro;
 
-	// Token: 0x04000411 RID: 1041
 	public List<TextMeshProUGUI> AttributeList = new List<TextMeshProUGUI>();
 
-	// Token: 0x04000412 RID: 1042
 	public Color itemColor = Color.gray;
 
-	// Token: 0x04000413 RID: 1043
 	public Image IconRarityBorder;
 
-	// Token: 0x04000414 RID: 1044
 	public double HPmod;
 
-	// Token: 0x04000415 RID: 1045
 	public double ATKmod;
 
-	// Token: 0x04000416 RID: 1046
 	public double MAGmod;
 
-	// Token: 0x04000417 RID: 1047
 	public double GOLDmod;
 
-	// Token: 0x04000418 RID: 1048
 	public double EXPmod;
 
-	// Token: 0x04000419 RID: 1049
 	public double LSmod;
 
-	// Token: 0x0400041A RID: 1050
 	public double CRmod;
 
-	// Token: 0x0400041B RID: 1051
 	public double CRITmod;
 
-	// Token: 0x0400041C RID: 1052
 	public string itemRarity;
 
-	// Token: 0x0400041D RID: 1053
 	public string itemRaritySuffix;
 
-	// Token: 0x0400041E RID: 1054
 	public GameObject attributeViewer;
 
-	// Token: 0x02000077 RID: 119
 	public enum ArmorType
 	{
-		// Token: 0x04000420 RID: 1056
 		Helm,
-		// Token: 0x04000421 RID: 1057
 		Chest,
-		// Token: 0x04000422 RID: 1058
 		Arms,
-		// Token: 0x04000423 RID: 1059
 		Legs,
-		// Token: 0x04000424 RID: 1060
 		Cape,
-		// Token: 0x04000425 RID: 1061
 		Charm
 	}
 }

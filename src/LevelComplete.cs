@@ -4,10 +4,8 @@ using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.UI;
 
-// Token: 0x020000B7 RID: 183
 public class LevelComplete : MonoBehaviour
 {
-	// Token: 0x060008AB RID: 2219 RVA: 0x00016240 File Offset: 0x00014440
 	private void Start()
 	{
 		this.exitLevelButton.SetActive(false);
@@ -75,7 +73,6 @@ public class LevelComplete : MonoBehaviour
 		this.UndoButton.SetActive(false);
 	}
 
-	// Token: 0x060008AC RID: 2220 RVA: 0x00016530 File Offset: 0x00014730
 	public void checkNewNotifications()
 	{
 		if (PlayerPrefs.GetFloat("SpellPoints") > 0f)
@@ -98,7 +95,6 @@ public class LevelComplete : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060008AD RID: 2221 RVA: 0x000165C8 File Offset: 0x000147C8
 	public void closeBuyableSpellBook()
 	{
 		// Tutorial steps depend on the level and on progress flags, and several may fire in one
@@ -142,7 +138,6 @@ public class LevelComplete : MonoBehaviour
 		this.UpgradableStats.SetActive(false);
 	}
 
-	// Token: 0x060008AE RID: 2222 RVA: 0x000167C8 File Offset: 0x000149C8
 	public void openBuyableSpellBook()
 	{
 		Camera.main.GetComponent<CampaignGameOrganizer>().PersistantSoundmanager.openSpellBook();
@@ -160,7 +155,6 @@ public class LevelComplete : MonoBehaviour
 		this.closeBuyableSpellsPane.GetComponent<SpellPoints>().updatePlayerInfo();
 	}
 
-	// Token: 0x060008AF RID: 2223 RVA: 0x00016854 File Offset: 0x00014A54
 	public void openBuyableItems()
 	{
 		Camera.main.GetComponent<CampaignGameOrganizer>().PersistantSoundmanager.openEquipBag();
@@ -180,7 +174,6 @@ public class LevelComplete : MonoBehaviour
 		this.player.GetComponent<Animator>().SetBool("PlayerSwordIdle", true);
 	}
 
-	// Token: 0x060008B0 RID: 2224 RVA: 0x00016930 File Offset: 0x00014B30
 	public void openUpgradableStats()
 	{
 		Camera.main.GetComponent<CampaignGameOrganizer>().PersistantSoundmanager.openStats();
@@ -195,7 +188,6 @@ public class LevelComplete : MonoBehaviour
 		this.UpgradableStats.SetActive(true);
 	}
 
-	// Token: 0x060008B1 RID: 2225 RVA: 0x000169D8 File Offset: 0x00014BD8
 	public void restoreAllButtons()
 	{
 		this.LearnSpellsButton.SetActive(true);

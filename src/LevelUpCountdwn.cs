@@ -2,10 +2,8 @@ using System.Collections;
 using TMPro;
 using UnityEngine;
 
-// Token: 0x020000EB RID: 235
 public class LevelUpCountdwn : MonoBehaviour
 {
-	// Token: 0x06000BAC RID: 2988 RVA: 0x0001BBF2 File Offset: 0x00019DF2
 	private void OnEnable()
 	{
 		// Each enable resets the timer and starts a new coroutine.
@@ -13,13 +11,11 @@ public class LevelUpCountdwn : MonoBehaviour
 		base.StartCoroutine("SellCountdown");
 	}
 
-	// Token: 0x06000BAD RID: 2989 RVA: 0x0001BC05 File Offset: 0x00019E05
 	private void OnDisable()
 	{
 		base.StopCoroutine("SellCountdown");
 	}
 
-	// Token: 0x06000BAE RID: 2990 RVA: 0x0001BC07 File Offset: 0x00019E07
 	private IEnumerator SellCountdown()
 	{
 		for (;;)
