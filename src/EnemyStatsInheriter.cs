@@ -146,55 +146,55 @@ public class EnemyStatsInheriter : MonoBehaviour {
 	
 		// Exclusive upper bounds set how many rows each slot draws from: capes 5, legs 6, arms 7,
 		// heads and chests 8, affixes 28. The table needs at least that many rows.
-		int ItemSlotPrefab = UnityEngine.Random.Range (0, 5);
-		int ItemSlotPrefab2 = UnityEngine.Random.Range (0, 6);
-		int ItemSlotPrefab3 = UnityEngine.Random.Range (0,7);
-		int ItemSlotPrefab4 = UnityEngine.Random.Range (0,8);
-		int ItemSlotPrefab5 = UnityEngine.Random.Range (0,8);
-		int ItemSlotPrefab6 = UnityEngine.Random.Range (0,28);
+		int CapeRow = UnityEngine.Random.Range (0, 5);
+		int LegsRow = UnityEngine.Random.Range (0, 6);
+		int ArmRow = UnityEngine.Random.Range (0,7);
+		int HeadRow = UnityEngine.Random.Range (0,8);
+		int ChestRow = UnityEngine.Random.Range (0,8);
+		int AffixRow = UnityEngine.Random.Range (0,28);
 
 		// Both affixes come from one shared row, so ADD1 and ADD2 always appear as a pair.
 		if (ItemType == 0 ) 
 		{
-			ItemTypeName = (string)data [ItemSlotPrefab4] ["HEAD"];
-			ItemFirstAffix = (string)data [ItemSlotPrefab6] ["ADD1"];
-			ItemSecondAffix = (string)data [ItemSlotPrefab6] ["ADD2"];
+			ItemTypeName = (string)data [HeadRow] ["HEAD"];
+			ItemFirstAffix = (string)data [AffixRow] ["ADD1"];
+			ItemSecondAffix = (string)data [AffixRow] ["ADD2"];
 
 		}
 
 		if (ItemType == 1) 
 		{
-			ItemTypeName = (string)data [ItemSlotPrefab5] ["CHEST"];
-			ItemFirstAffix = (string)data [ItemSlotPrefab6] ["ADD1"];
-			ItemSecondAffix = (string)data [ItemSlotPrefab6] ["ADD2"];
+			ItemTypeName = (string)data [ChestRow] ["CHEST"];
+			ItemFirstAffix = (string)data [AffixRow] ["ADD1"];
+			ItemSecondAffix = (string)data [AffixRow] ["ADD2"];
 		}
 
 		if (ItemType == 2) 
 		{
-			ItemTypeName = (string)data [ItemSlotPrefab3] ["ARM"];
-			ItemFirstAffix = (string)data [ItemSlotPrefab6] ["ADD1"];
-			ItemSecondAffix = (string)data [ItemSlotPrefab6] ["ADD2"];
+			ItemTypeName = (string)data [ArmRow] ["ARM"];
+			ItemFirstAffix = (string)data [AffixRow] ["ADD1"];
+			ItemSecondAffix = (string)data [AffixRow] ["ADD2"];
 		}
 
 		if (ItemType == 3) 
 		{
-			ItemTypeName = (string)data [ItemSlotPrefab2] ["LEGS"];
-			ItemFirstAffix = (string)data [ItemSlotPrefab6] ["ADD1"];
-			ItemSecondAffix = (string)data [ItemSlotPrefab6] ["ADD2"];
+			ItemTypeName = (string)data [LegsRow] ["LEGS"];
+			ItemFirstAffix = (string)data [AffixRow] ["ADD1"];
+			ItemSecondAffix = (string)data [AffixRow] ["ADD2"];
 		}
 
 		if (ItemType == 4) 
 		{
-			ItemTypeName = (string)data [ItemSlotPrefab] ["CAPE"];
-			ItemFirstAffix = (string)data [ItemSlotPrefab6] ["ADD1"];
-			ItemSecondAffix = (string)data [ItemSlotPrefab6] ["ADD2"];
+			ItemTypeName = (string)data [CapeRow] ["CAPE"];
+			ItemFirstAffix = (string)data [AffixRow] ["ADD1"];
+			ItemSecondAffix = (string)data [AffixRow] ["ADD2"];
 		}
 
 		if (ItemType == 5) 
 		{
 			ItemTypeName = "Ring";
-			ItemFirstAffix = (string)data [ItemSlotPrefab6] ["ADD1"];
-			ItemSecondAffix = (string)data [ItemSlotPrefab6] ["ADD2"];
+			ItemFirstAffix = (string)data [AffixRow] ["ADD1"];
+			ItemSecondAffix = (string)data [AffixRow] ["ADD2"];
 		}
 
 
