@@ -73,13 +73,13 @@ public class ItemSlots : MonoBehaviour
 	{
 		// The rarity tier is the number of mods above zero; null entries are skipped, but any
 		// other non-numeric string throws in double.Parse.
-		int num = 0;
-		string newValue = string.Empty;
+		int modCount = 0;
+		string borderColor = string.Empty;
 		for (int i = 0; i < this.arrayOfMods.Length; i++)
 		{
 			if (this.arrayOfMods[i] != null && double.Parse(this.arrayOfMods[i]) > 0.0)
 			{
-				num++;
+				modCount++;
 			}
 		}
 		// All labels are hidden first so the fill loop below can claim the first hidden label for
@@ -91,11 +91,11 @@ public class ItemSlots : MonoBehaviour
 		// Only counts 0 to 4 are handled. With five or more positive mods no case matches, so the
 		// rarity prefix and border stay as they were and the colour string remains empty, which
 		// makes the parse below fail.
-		switch (num)
+		switch (modCount)
 		{
 		case 0:
 			// Alpha 00 makes the pop-out border fully transparent when the item has no bonuses.
-			newValue = "#FFFFFF00";
+			borderColor = "#FFFFFF00";
 			break;
 		case 1:
 			this.itemRarity = "<color=#7F603BFF>";
@@ -106,7 +106,7 @@ public class ItemSlots : MonoBehaviour
 				// Epic.
 				this.IconRarityBorder.sprite = this.inventoryScript.RaritySprites[0];
 			}
-			newValue = "#7F603BFF";
+			borderColor = "#7F603BFF";
 			break;
 		case 2:
 			this.itemRarity = "<color=#36FD40FF>";
@@ -115,7 +115,7 @@ public class ItemSlots : MonoBehaviour
 			{
 				this.IconRarityBorder.sprite = this.inventoryScript.RaritySprites[1];
 			}
-			newValue = "#36FD40FF";
+			borderColor = "#36FD40FF";
 			break;
 		case 3:
 			this.itemRarity = "<color=#1F63ECFF>";
@@ -124,7 +124,7 @@ public class ItemSlots : MonoBehaviour
 			{
 				this.IconRarityBorder.sprite = this.inventoryScript.RaritySprites[2];
 			}
-			newValue = "#1F63ECFF";
+			borderColor = "#1F63ECFF";
 			break;
 		case 4:
 			this.itemRarity = "<color=#8827F8FF>";
@@ -133,7 +133,7 @@ public class ItemSlots : MonoBehaviour
 			{
 				this.IconRarityBorder.sprite = this.inventoryScript.RaritySprites[3];
 			}
-			newValue = "#8827F8FF";
+			borderColor = "#8827F8FF";
 			break;
 		}
 		// With a count of 0 itemRarity is not reset, so the previous colour tag is kept and still
@@ -141,16 +141,14 @@ public class ItemSlots : MonoBehaviour
 		this.itemNameTMPro.text = this.itemRarity + this.itemName + "</color>";
 		if (this.PopOutBorderImg != null)
 		{
-			Color color = default(Color);
-			if (ColorUtility.TryParseHtmlString(newValue, out color))
+			if (ColorUtility.TryParseHtmlString(borderColor, out Color color))
 			{
 				this.PopOutBorderImg.color = color;
 			}
 		}
 		if (this.IconRarityBorder != null)
 		{
-			Color color2 = default(Color);
-			if (ColorUtility.TryParseHtmlString(newValue, out color2))
+			if (ColorUtility.TryParseHtmlString(borderColor, out Color color2))
 			{
 			}
 		}
@@ -163,11 +161,11 @@ public class ItemSlots : MonoBehaviour
 			{
 				if (k == 0)
 				{
-					for (int l = 0; l < num; l++)
+					for (int l = 0; l < modCount; l++)
 					{
 						if (!this.AttributeList[l].enabled)
 						{
-							this.AttributeList[l].text = "+ " + LargeNumConverter.setDmg(this.HPmod).ToString() + " Health";
+							this.AttributeList[l].text = "+ " + LargeNumConverter.setDmg(this.HPmod) + " Health";
 							this.AttributeList[l].enabled = true;
 							break;
 						}
@@ -175,11 +173,11 @@ public class ItemSlots : MonoBehaviour
 				}
 				if (k == 1)
 				{
-					for (int m = 0; m < num; m++)
+					for (int m = 0; m < modCount; m++)
 					{
 						if (!this.AttributeList[m].enabled)
 						{
-							this.AttributeList[m].text = "+ " + LargeNumConverter.setDmg(this.ATKmod).ToString() + "% Weapon Dmg";
+							this.AttributeList[m].text = "+ " + LargeNumConverter.setDmg(this.ATKmod) + "% Weapon Dmg";
 							this.AttributeList[m].enabled = true;
 							break;
 						}
@@ -187,11 +185,11 @@ public class ItemSlots : MonoBehaviour
 				}
 				if (k == 2)
 				{
-					for (int n = 0; n < num; n++)
+					for (int n = 0; n < modCount; n++)
 					{
 						if (!this.AttributeList[n].enabled)
 						{
-							this.AttributeList[n].text = "+ " + LargeNumConverter.setDmg(this.MAGmod).ToString() + "% Spell Dmg";
+							this.AttributeList[n].text = "+ " + LargeNumConverter.setDmg(this.MAGmod) + "% Spell Dmg";
 							this.AttributeList[n].enabled = true;
 							break;
 						}
@@ -199,11 +197,11 @@ public class ItemSlots : MonoBehaviour
 				}
 				if (k == 3)
 				{
-					for (int num2 = 0; num2 < num; num2++)
+					for (int num2 = 0; num2 < modCount; num2++)
 					{
 						if (!this.AttributeList[num2].enabled)
 						{
-							this.AttributeList[num2].text = "+ " + LargeNumConverter.setDmg(this.GOLDmod).ToString() + "% Gold per Kill";
+							this.AttributeList[num2].text = "+ " + LargeNumConverter.setDmg(this.GOLDmod) + "% Gold per Kill";
 							this.AttributeList[num2].enabled = true;
 							break;
 						}
@@ -211,7 +209,7 @@ public class ItemSlots : MonoBehaviour
 				}
 				if (k == 4)
 				{
-					for (int num3 = 0; num3 < num; num3++)
+					for (int num3 = 0; num3 < modCount; num3++)
 					{
 						if (!this.AttributeList[num3].enabled)
 						{
@@ -225,11 +223,11 @@ public class ItemSlots : MonoBehaviour
 				}
 				if (k == 5)
 				{
-					for (int num4 = 0; num4 < num; num4++)
+					for (int num4 = 0; num4 < modCount; num4++)
 					{
 						if (!this.AttributeList[num4].enabled)
 						{
-							this.AttributeList[num4].text = "+ " + LargeNumConverter.setDmg(this.LSmod).ToString() + " HP/sec";
+							this.AttributeList[num4].text = "+ " + LargeNumConverter.setDmg(this.LSmod) + " HP/sec";
 							this.AttributeList[num4].enabled = true;
 							break;
 						}
@@ -237,7 +235,7 @@ public class ItemSlots : MonoBehaviour
 				}
 				if (k == 6)
 				{
-					for (int num5 = 0; num5 < num; num5++)
+					for (int num5 = 0; num5 < modCount; num5++)
 					{
 						if (!this.AttributeList[num5].enabled)
 						{
@@ -249,7 +247,7 @@ public class ItemSlots : MonoBehaviour
 				}
 				if (k == 7)
 				{
-					for (int num6 = 0; num6 < num; num6++)
+					for (int num6 = 0; num6 < modCount; num6++)
 					{
 						if (!this.AttributeList[num6].enabled)
 						{
@@ -277,15 +275,15 @@ public class ItemSlots : MonoBehaviour
 			PlayerPrefsX.SetStringArray(componentInChildren.gameObject.name + "Mods", componentInChildren.arrayOfMods);
 			componentInChildren.loadMods();
 			componentInChildren.getAttributes();
-			int num = 0;
+			int modCount = 0;
 			for (int i = 0; i < this.arrayOfMods.Length; i++)
 			{
 				if (this.arrayOfMods[i] != null && double.Parse(this.arrayOfMods[i]) > 0.0)
 				{
-					num++;
+					modCount++;
 				}
 			}
-			if (num > 0)
+			if (modCount > 0)
 			{
 				this.attributeViewer.SetActive(true);
 			}
