@@ -10,12 +10,12 @@ public class LevelComplete : MonoBehaviour
 	{
 		this.exitLevelButton.SetActive(false);
 		this.SpellbookButton.SetActive(false);
-		string str = GameObject.Find("EnemyStatsInheriter").GetComponent<EnemyStatsInheriter>().CurrentLevel.ToString();
+		string levelNumber = GameObject.Find("EnemyStatsInheriter").GetComponent<EnemyStatsInheriter>().CurrentLevel.ToString();
 		// The object name picks the variant: "Level Complete" means a win, and any other name is
 		// shown as a failure.
 		if (base.gameObject.name == "Level Complete")
 		{
-			this.currentLevelText.text = "Level " + str + "\n Complete!";
+			this.currentLevelText.text = "Level " + levelNumber + "\n Complete!";
 			this.checkNewNotifications();
 			// The rate button only appears after a win at level 5 or higher.
 			if (GameObject.Find("EnemyStatsInheriter").GetComponent<EnemyStatsInheriter>().CurrentLevel >= 5)
@@ -25,7 +25,7 @@ public class LevelComplete : MonoBehaviour
 		}
 		else
 		{
-			this.currentLevelText.text = "Level " + str + "\n Failed...";
+			this.currentLevelText.text = "Level " + levelNumber + "\n Failed...";
 		}
 		if (Camera.main.GetComponent<CampaignGameOrganizer>().enemyHealthBar.activeSelf)
 		{
@@ -33,9 +33,9 @@ public class LevelComplete : MonoBehaviour
 		}
 		// The event is sent on both win and failure, with the same "Complete" name either way; its
 		// flag tells which.
-		string eventName = "Level" + str + "Complete";
+		string eventName = "Level" + levelNumber + "Complete";
 		Dictionary<string, object> dictionary = new Dictionary<string, object>();
-		dictionary.Add("Level" + str + "Complete", base.gameObject.name == "Level Complete");
+		dictionary.Add("Level" + levelNumber + "Complete", base.gameObject.name == "Level Complete");
 		Analytics.CustomEvent(eventName, dictionary);
 		// TutorialObject is dereferenced here without the null check used below, so it must be
 		// assigned whenever the level is won.
@@ -51,7 +51,7 @@ public class LevelComplete : MonoBehaviour
 			this.NextLevelText.GetComponent<TextMeshProUGUI>().text = "<color=green>Next Act!!</color>";
 			this.NextLevelButton.SetActive(true);
 		}
-		if (this.TutorialObject != null && this.TutorialObject.EnemyStatsInheriterObj.CurrentLevel == 28)
+		if (this.TutorialObject != null && this.TutorialObject.EnemyStatsInheriterObj.CurrentLevel == MainMenu.LVCAP)
 		{
 			this.currentLevelText.text = "Game Complete!!";
 			this.NextLevelButton.SetActive(false);
@@ -66,9 +66,9 @@ public class LevelComplete : MonoBehaviour
 		{
 			meteorCode.transform.gameObject.SetActive(false);
 		}
-		foreach (GameObject gameObject in Camera.main.GetComponent<CampaignGameOrganizer>().ghostMeteorList)
+		foreach (GameObject ghostMeteor in Camera.main.GetComponent<CampaignGameOrganizer>().ghostMeteorList)
 		{
-			gameObject.SetActive(false);
+			ghostMeteor.SetActive(false);
 		}
 		this.UndoButton.SetActive(false);
 	}
@@ -83,12 +83,11 @@ public class LevelComplete : MonoBehaviour
 		{
 			this.NewStatsNotificaton.SetActive(true);
 		}
-		Sprite[] array = Resources.LoadAll<Sprite>("SpritesForArmor");
-		foreach (Sprite sprite in array)
+		foreach (Sprite sprite in Resources.LoadAll<Sprite>("SpritesForArmor"))
 		{
 			// A saved value of 2 under an armour sprite's name marks that item as one that turns
 			// the notification on. Every sprite in the folder is loaded on each call.
-			if (PlayerPrefs.GetInt(sprite.name.ToString()) == 2)
+			if (PlayerPrefs.GetInt(sprite.name) == 2)
 			{
 				this.NewItemNotification.SetActive(true);
 			}
