@@ -8,15 +8,15 @@ public class LevelUpCountdwn : MonoBehaviour
 	{
 		// Each enable resets the timer and starts a new coroutine.
 		this.closeTime = 15;
-		base.StartCoroutine("SellCountdown");
+		base.StartCoroutine("CloseCountdown");
 	}
 
 	private void OnDisable()
 	{
-		base.StopCoroutine("SellCountdown");
+		base.StopCoroutine("CloseCountdown");
 	}
 
-	private IEnumerator SellCountdown()
+	private IEnumerator CloseCountdown()
 	{
 		for (;;)
 		{
