@@ -304,7 +304,7 @@ public class ItemSlots : MonoBehaviour
 		// Each armour type maps levels to keys in the Inventory sprite dictionary. Levels without
 		// a case, such as 0, or 1 for Helm and Cape, leave the current sprite in place. A missing
 		// key throws KeyNotFoundException.
-		if (this.ArmorEnum == ItemSlots.ArmorType.Helm)
+		if (this.ArmorEnum == ArmorType.Helm)
 		{
 			switch (this.armorLevel)
 			{
@@ -322,7 +322,7 @@ public class ItemSlots : MonoBehaviour
 				break;
 			}
 		}
-		if (this.ArmorEnum == ItemSlots.ArmorType.Chest)
+		if (this.ArmorEnum == ArmorType.Chest)
 		{
 			switch (this.armorLevel)
 			{
@@ -343,7 +343,7 @@ public class ItemSlots : MonoBehaviour
 				break;
 			}
 		}
-		if (this.ArmorEnum == ItemSlots.ArmorType.Arms)
+		if (this.ArmorEnum == ArmorType.Arms)
 		{
 			switch (this.armorLevel)
 			{
@@ -364,7 +364,7 @@ public class ItemSlots : MonoBehaviour
 				break;
 			}
 		}
-		if (this.ArmorEnum == ItemSlots.ArmorType.Legs)
+		if (this.ArmorEnum == ArmorType.Legs)
 		{
 			switch (this.armorLevel)
 			{
@@ -385,7 +385,7 @@ public class ItemSlots : MonoBehaviour
 				break;
 			}
 		}
-		if (this.ArmorEnum == ItemSlots.ArmorType.Cape)
+		if (this.ArmorEnum == ArmorType.Cape)
 		{
 			switch (this.armorLevel)
 			{
@@ -403,7 +403,7 @@ public class ItemSlots : MonoBehaviour
 				break;
 			}
 		}
-		if (this.ArmorEnum == ItemSlots.ArmorType.Charm)
+		if (this.ArmorEnum == ArmorType.Charm)
 		{
 			switch (this.armorLevel)
 			{
@@ -420,7 +420,7 @@ public class ItemSlots : MonoBehaviour
 		}
 	}
 
-	public ItemSlots.ArmorType ArmorEnum;
+	public ArmorType ArmorEnum;
 
 	public List<Sprite> ArmorSprites = new List<Sprite>();
 
