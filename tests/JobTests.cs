@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-// One test a job, through the example's own scenes and commands.
+// One test for each thing the game does, through the example's own scenes and commands.
 public class JobTests
 {
 	[Fact]

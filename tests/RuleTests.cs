@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// The rules and branches the jobs rest on, related cases grouped.
+// The rules and branches the game's work rests on, related cases grouped.
 public class RuleTests
 {
 	[Fact]
@@ -16,7 +16,7 @@ public class RuleTests
 		Assert.Equal ("5000T", LargeNumConverter.setDmg (5e15));
 	}
 
-	// Case 1 is the level start job's level 5.
+	// Case 1 is what level 5 uses in LevelStartReadsTheSavedLevelsRow.
 	[Fact]
 	public void LevelSettingsOrderTheSceneryAndHideOneGround ()
 	{
